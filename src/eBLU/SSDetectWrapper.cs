@@ -1,0 +1,42 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace eBLU
+{
+    public class SSDetectWrapper
+    {
+        [DllImport("detect_ss.dll", EntryPoint = "System")]
+        private static extern IntPtr System();
+
+        [DllImport("detect_ss.dll", EntryPoint = "Version")]
+        private static extern IntPtr Version();
+
+        [DllImport("detect_ss.dll", EntryPoint = "IsIntelCPU")]
+        private static extern bool IsIntelCPU();
+
+        public static String GetSystemConfiguration()
+        {
+            IntPtr pSys = System();
+            String sSys = Marshal.PtrToStringAnsi(pSys);                
+            return sSys;
+        }
+
+        public static String LibraryVersion
+        {
+            get
+            {
+                IntPtr pVersion = Version();
+                String sVersion = Marshal.PtrToStringAnsi(pVersion);                
+                return sVersion;
+            }
+        }
+
+        public static bool IsIntelCpu
+        {
+            get
+            {
+                return IsIntelCPU();
+            }
+        }
+    }
+}
