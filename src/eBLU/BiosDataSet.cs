@@ -134,12 +134,11 @@ namespace eBLU
             return true;
         }
         /// <summary>
-        /// Matches on release date and removes the last match; with no match, index 0 is removed,
-        /// and an empty list throws.
+        /// Matches on release date and removes the last match; with no match nothing is removed.
         /// </summary>
         public void XmlDelete(string Name)
         {
-            int num = 0;
+            int num = -1;
             for (int i = 0; i < XmlFile.Count; i++)
             {
                 if (XmlFile[i].releasedate == Name)
@@ -147,6 +146,8 @@ namespace eBLU
                     num = i;
                 }
             }
+            if (num < 0)
+                return;
             XmlFile.RemoveAt(num);
             XmlWriterFile();
         }

@@ -205,4 +205,13 @@ namespace eBLU
             set { valueField = value; }
         }
     }
+
+    [Serializable]
+    [GeneratedCode("xsd", "2.0.50727.3038")]
+    [DebuggerStepThrough]
+    [DesignerCategory("code")]
+    [XmlType(AnonymousType = true)]
+    public class DetectedSystemInfoDriver
+    {
+    }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net;
 using System.Diagnostics;
 using System.Collections.Generic;
@@ -69,8 +70,14 @@ namespace eBLU
             get { return fastServer; }
         }
 
+        /// <summary>
+        /// Saves ServerPath + model + "//" + romname into the program's folder under romname.
+        /// </summary>
         public void downloadFile(string model, string romname)
         {
+            webclient = new WebClient();
+            webclient.DownloadFile(ServerPath + model + "//" + romname, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, romname));
+            webclient.Dispose();
         }
     }
 }
