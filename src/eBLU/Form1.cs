@@ -117,7 +117,8 @@ namespace eBLU
         internal bool Download(object row)
         {
             string folder, name, md5, ext;
-            if (row is BiosDataSet.BIOSINFO)
+            bool isBios = row is BiosDataSet.BIOSINFO;
+            if (isBios)
             {
                 BiosDataSet.BIOSINFO b = (BiosDataSet.BIOSINFO)row;
                 folder = modelName; name = b.romname; md5 = b.md5checksum; ext = b.ext;
@@ -140,7 +141,7 @@ namespace eBLU
             }
             if (string.Equals(ext, "zip", StringComparison.OrdinalIgnoreCase))
                 ZipFunciton.UnZip(file, appPath, 4096);
-            if (!(row is BiosDataSet.BIOSINFO))
+            if (!isBios)
                 labelStatus.Text = string.Format(GetString("MSG5"), file);
             return true;
         }

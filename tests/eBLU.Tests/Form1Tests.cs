@@ -97,6 +97,15 @@ namespace eBLU.Tests
                 checksum = "0", md5checksum = md5 ?? MD5Of(data), biossize = data.Length.ToString(), ext = ext });
         }
 
+        // Publishes romName zipped as its base name + ".zip", listed with md5 (null: the zip's own).
+        private void AddZippedBios(string romName, byte[] rom, string md5)
+        {
+            string zipName = Path.GetFileNameWithoutExtension(romName) + ".zip";
+            File.WriteAllBytes(Path.Combine(root, romName), rom);
+            ZipFunciton.Zip(Path.Combine(root, romName), Path.Combine(root, zipName), 4096);
+            AddBios("P55H-A", "1.0", "2011/01/20", zipName, File.ReadAllBytes(Path.Combine(root, zipName)), md5, "zip");
+        }
+
         private void AddDriver(string did, string version, string supportOS, string driverName)
         {
             serverDrivers.XmlInsert(new IntelVGADriverDataSet.DRIVERINFO { vid = "8086", did = did, version = version,
@@ -181,9 +190,7 @@ namespace eBLU.Tests
         public void UpdateUnpacksAZippedBiosWhoseMD5Matches()
         {
             byte[] rom = { 0x55, 0xAA, 0, 0xFF, 0 };
-            File.WriteAllBytes(Path.Combine(root, "ZIPPED.ROM"), rom);
-            ZipFunciton.Zip(Path.Combine(root, "ZIPPED.ROM"), Path.Combine(root, "zipped"), 4096);
-            AddBios("P55H-A", "1.0", "2011/01/20", "ZIPPED.zip", File.ReadAllBytes(Path.Combine(root, "zipped")), null, "zip");
+            AddZippedBios("ZIPPED.ROM", rom, null);
             using (Form1 form = new Form1(0, ""))
             {
                 Assert.True(form.Download(Rows(form)[0].Tag));
@@ -194,9 +201,7 @@ namespace eBLU.Tests
         [Fact]
         public void UpdateRefusesAFileWhoseMD5Differs()
         {
-            File.WriteAllBytes(Path.Combine(root, "BAD.ROM"), new byte[] { 1 });
-            ZipFunciton.Zip(Path.Combine(root, "BAD.ROM"), Path.Combine(root, "bad"), 4096);
-            AddBios("P55H-A", "1.0", "2011/01/20", "BAD.zip", File.ReadAllBytes(Path.Combine(root, "bad")), MD5Of(new byte[] { 2 }), "zip");
+            AddZippedBios("BAD.ROM", new byte[] { 1 }, MD5Of(new byte[] { 2 }));
             using (Form1 form = new Form1(0, ""))
             {
                 Assert.False(form.Download(Rows(form)[0].Tag));
