@@ -10,43 +10,48 @@ namespace ZipTool
     {
         public static void Zip(string SrcFile, string DstFile, int BufferSize)
         {
-            FileStream fileStreamIn = new FileStream(SrcFile, FileMode.Open, FileAccess.Read);
-            FileStream fileStreamOut = new FileStream(DstFile, FileMode.Create, FileAccess.Write);
-            ZipOutputStream zipOutStream = new ZipOutputStream(fileStreamOut);
-
-            // Each Read and Write moves at most BufferSize bytes, so BufferSize must be at least
-            // 1; zero would end the loop after the first empty read and store an empty entry.
-            byte[] buffer = new byte[BufferSize];
-            ZipEntry entry = new ZipEntry(Path.GetFileName(SrcFile));
-
-            zipOutStream.SetLevel(9);//9為ZIP最高壓縮，可由0~9設定
-            zipOutStream.PutNextEntry(entry);
-
-            int sizeRead = 0;
-            do
+            using (FileStream fileStreamIn = new FileStream(SrcFile, FileMode.Open, FileAccess.Read))
+            using (FileStream fileStreamOut = new FileStream(DstFile, FileMode.Create, FileAccess.Write))
+            using (ZipOutputStream zipOutStream = new ZipOutputStream(fileStreamOut))
             {
-                // The final pass reads 0 bytes and writes 0, which is harmless, and that zero is
-                // what ends the loop.
-                sizeRead = fileStreamIn.Read(buffer, 0, buffer.Length);
-                zipOutStream.Write(buffer, 0, sizeRead);
-            }
-            while (sizeRead > 0);
+                // Each Read and Write moves at most BufferSize bytes, so BufferSize must be at least
+                // 1; zero would end the loop after the first empty read and store an empty entry.
+                byte[] buffer = new byte[BufferSize];
+                ZipEntry entry = new ZipEntry(Path.GetFileName(SrcFile));
 
-            // The zip stream is closed first so its central directory is written before the
-            // underlying file is released.
-            zipOutStream.Close();
-            fileStreamOut.Close();
-            fileStreamIn.Close();
+                zipOutStream.SetLevel(9);//9為ZIP最高壓縮，可由0~9設定
+                zipOutStream.PutNextEntry(entry);
+
+                int sizeRead = 0;
+                do
+                {
+                    // The final pass reads 0 bytes and writes 0, which is harmless, and that zero is
+                    // what ends the loop.
+                    sizeRead = fileStreamIn.Read(buffer, 0, buffer.Length);
+                    zipOutStream.Write(buffer, 0, sizeRead);
+                }
+                while (sizeRead > 0);
+
+                // The zip stream is closed first so its central directory is written before the
+                // underlying file is released.
+                zipOutStream.Close();
+                fileStreamOut.Close();
+                fileStreamIn.Close();
+            }
         }
 
-        public static void UnZip(string SrcFile, string DstFile, int BufferSize)
+        /// <summary>
+        /// Extracts the first entry into DstFile; false when nothing, or only part of it, was
+        /// extracted.
+        /// </summary>
+        public static bool UnZip(string SrcFile, string DstFile, int BufferSize)
         {
             try
             {
                 FileStream fileStreamIn = new FileStream(SrcFile, FileMode.Open, FileAccess.Read);
                 ZipInputStream zipInStream = new ZipInputStream(fileStreamIn);
                 // Only the first entry is extracted; a null entry (empty archive) throws here and
-                // the catch below swallows it.
+                // the catch below returns false.
                 ZipEntry entry = zipInStream.GetNextEntry();
 
                 // The trailing separator keeps a sibling folder such as "out2" from passing the
@@ -59,7 +64,7 @@ namespace ZipTool
                 {
                     zipInStream.Close();
                     fileStreamIn.Close();
-                    return;
+                    return false;
                 }
 
                 FileStream fileStreamOut = new FileStream(outPath, FileMode.Create, FileAccess.Write);
@@ -76,9 +81,11 @@ namespace ZipTool
                 zipInStream.Close();
                 fileStreamOut.Close();
                 fileStreamIn.Close();
+                return true;
             }
             catch (Exception) 
             { 
+                return false;
             }
         }
     }

@@ -13,15 +13,15 @@ namespace eBLU
         private string _ver;
         /// <summary>
         /// The handler is attached after Navigate; Navigate is asynchronous and the event is raised
-        /// later on the UI thread, so it is not missed.
+        /// later on the UI thread, once the page has loaded, so it is not missed.
         /// </summary>
         public CheckUpdate()
         {
             web = new WebBrowser();
             web.Navigate(AboutBox1.eBLUWebLink);
-            web.Navigated += web_Navigated;
+            web.DocumentCompleted += web_DocumentCompleted;
         }
-        void web_Navigated(object sender, WebBrowserNavigatedEventArgs e)
+        void web_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
             string verStr = "<span class=\"style2\">eBLU"; //1.0.0.1</span>
             int x1 = web.DocumentText.IndexOf(verStr) ;

@@ -112,7 +112,7 @@ namespace eBLU
 
         /// <summary>
         /// Fetches a listed BIOS or driver into the program's folder, checks its MD5 and unpacks a
-        /// zip there; false when the MD5 differs.
+        /// zip there; false when the MD5 differs or the zip does not unpack.
         /// </summary>
         internal bool Download(object row)
         {
@@ -139,8 +139,11 @@ namespace eBLU
                     return false;
                 }
             }
-            if (string.Equals(ext, "zip", StringComparison.OrdinalIgnoreCase))
-                ZipFunciton.UnZip(file, appPath, 4096);
+            if (string.Equals(ext, "zip", StringComparison.OrdinalIgnoreCase) && !ZipFunciton.UnZip(file, appPath, 4096))
+            {
+                labelStatus.Text = GetString("MSG6");
+                return false;
+            }
             if (!isBios)
                 labelStatus.Text = string.Format(GetString("MSG5"), file);
             return true;

@@ -137,9 +137,15 @@ namespace eBLU
                                 case "3":
                                     _MicrosoftOS = 6;
                                     break;
+                                case ".": // "10.0": Windows 10, reported as 6.2 by the runtime
+                                    _MicrosoftOS = 8;
+                                    break;
                             }
                             break;
                     }
+                    break;
+                case 10:
+                    _MicrosoftOS = 8;
                     break;
             }
             return _MicrosoftOS;

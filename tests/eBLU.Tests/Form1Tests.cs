@@ -199,14 +199,17 @@ namespace eBLU.Tests
         }
 
         [Fact]
-        public void UpdateRefusesAFileWhoseMD5Differs()
+        public void UpdateRefusesAFileWhoseMD5DiffersOrThatDoesNotUnpack()
         {
             AddZippedBios("BAD.ROM", new byte[] { 1 }, MD5Of(new byte[] { 2 }));
+            AddBios("P55H-A", "1.0", "2011/01/21", "BROKEN.zip", new byte[] { 1, 2, 3 }, null, "zip");
             using (Form1 form = new Form1(0, ""))
             {
                 Assert.False(form.Download(Rows(form)[0].Tag));
                 Assert.Equal("The downloaded file does not match its MD5 checksum.", form.Controls["labelStatus"].Text);
                 Assert.False(File.Exists(Path.Combine(appPath, "BAD.ROM")));
+                Assert.False(form.Download(Rows(form)[1].Tag));
+                Assert.Equal("The downloaded file could not be unpacked.", form.Controls["labelStatus"].Text);
             }
         }
 
@@ -215,10 +218,11 @@ namespace eBLU.Tests
         {
             Environment.SetEnvironmentVariable("ECSBIOSLock_isIntelVGA", "1");
             AddBios("P55H-A", "1.0", "2010/03/01", "OLD.ROM");
-            AddDriver("0042", "8.15.10.2900", "255", "MATCH.exe");
-            AddDriver("0046", "8.15.10.2900", "255", "OTHERDID.exe");
-            AddDriver("0042", "8.15.10.3000", "0", "NOOS.exe");
-            AddDriver("0042", "8.15.10.1000", "255", "OLDER.exe");
+            // Windows 10 64-bit is bit 9 of SupportOS; bit 1 is Windows XP 64-bit.
+            AddDriver("0042", "8.15.10.2900", "768", "MATCH.exe");
+            AddDriver("0046", "8.15.10.2900", "768", "OTHERDID.exe");
+            AddDriver("0042", "8.15.10.3000", "2", "XPONLY.exe");
+            AddDriver("0042", "8.15.10.1000", "768", "OLDER.exe");
             using (Form1 form = new Form1(0, ""))
                 Assert.Equal(new[] { "MATCH.exe" }, Names(form));
         }

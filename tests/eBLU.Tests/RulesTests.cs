@@ -79,7 +79,7 @@ namespace eBLU.Tests
 
             string output = Path.Combine(folder, "out");
             Directory.CreateDirectory(output);
-            ZipFunciton.UnZip(Path.Combine(folder, "rom.zip"), output, 2);
+            Assert.True(ZipFunciton.UnZip(Path.Combine(folder, "rom.zip"), output, 2));
             Assert.Equal(File.ReadAllBytes(source), File.ReadAllBytes(Path.Combine(output, "P55HA120.ROM")));
         }
 
@@ -95,7 +95,7 @@ namespace eBLU.Tests
             }
             string output = Path.Combine(folder, "out");
             Directory.CreateDirectory(output);
-            ZipFunciton.UnZip(zip, output, 16);
+            Assert.False(ZipFunciton.UnZip(zip, output, 16));
             Assert.False(File.Exists(Path.Combine(folder, "evil.txt")));
             Assert.Empty(Directory.GetFiles(output));
         }
