@@ -10,6 +10,8 @@ namespace ZipTool
     {
         public static void Zip(string SrcFile, string DstFile, int BufferSize)
         {
+            // The using blocks close the zip stream first, so its central directory is written
+            // before the underlying file is released.
             using (FileStream fileStreamIn = new FileStream(SrcFile, FileMode.Open, FileAccess.Read))
             using (FileStream fileStreamOut = new FileStream(DstFile, FileMode.Create, FileAccess.Write))
             using (ZipOutputStream zipOutStream = new ZipOutputStream(fileStreamOut))
@@ -31,12 +33,6 @@ namespace ZipTool
                     zipOutStream.Write(buffer, 0, sizeRead);
                 }
                 while (sizeRead > 0);
-
-                // The zip stream is closed first so its central directory is written before the
-                // underlying file is released.
-                zipOutStream.Close();
-                fileStreamOut.Close();
-                fileStreamIn.Close();
             }
         }
 
