@@ -139,7 +139,7 @@ namespace eBLU
                     return false;
                 }
             }
-            if (string.Equals(ext, "zip", StringComparison.OrdinalIgnoreCase) && !ZipFunciton.UnZip(file, appPath, 4096))
+            if (string.Equals(ext, "zip", StringComparison.OrdinalIgnoreCase) && !ZipFunction.UnZip(file, appPath, 4096))
             {
                 labelStatus.Text = GetString("MSG6");
                 return false;

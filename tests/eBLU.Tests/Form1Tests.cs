@@ -102,7 +102,7 @@ namespace eBLU.Tests
         {
             string zipName = Path.GetFileNameWithoutExtension(romName) + ".zip";
             File.WriteAllBytes(Path.Combine(root, romName), rom);
-            ZipFunciton.Zip(Path.Combine(root, romName), Path.Combine(root, zipName), 4096);
+            ZipFunction.Zip(Path.Combine(root, romName), Path.Combine(root, zipName), 4096);
             AddBios("P55H-A", "1.0", "2011/01/20", zipName, File.ReadAllBytes(Path.Combine(root, zipName)), md5, "zip");
         }
 

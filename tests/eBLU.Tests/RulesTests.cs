@@ -75,11 +75,11 @@ namespace eBLU.Tests
             string folder = NewFolder();
             string source = Path.Combine(folder, "P55HA120.ROM");
             File.WriteAllBytes(source, new byte[] { 0, 1, 2, 0xFF, 0 });
-            ZipFunciton.Zip(source, Path.Combine(folder, "rom.zip"), 2);
+            ZipFunction.Zip(source, Path.Combine(folder, "rom.zip"), 2);
 
             string output = Path.Combine(folder, "out");
             Directory.CreateDirectory(output);
-            Assert.True(ZipFunciton.UnZip(Path.Combine(folder, "rom.zip"), output, 2));
+            Assert.True(ZipFunction.UnZip(Path.Combine(folder, "rom.zip"), output, 2));
             Assert.Equal(File.ReadAllBytes(source), File.ReadAllBytes(Path.Combine(output, "P55HA120.ROM")));
         }
 
@@ -95,7 +95,7 @@ namespace eBLU.Tests
             }
             string output = Path.Combine(folder, "out");
             Directory.CreateDirectory(output);
-            Assert.False(ZipFunciton.UnZip(zip, output, 16));
+            Assert.False(ZipFunction.UnZip(zip, output, 16));
             Assert.False(File.Exists(Path.Combine(folder, "evil.txt")));
             Assert.Empty(Directory.GetFiles(output));
         }

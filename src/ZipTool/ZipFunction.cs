@@ -6,7 +6,7 @@ using ICSharpCode.SharpZipLib.Zip;
 
 namespace ZipTool
 {
-    class ZipFunciton
+    class ZipFunction
     {
         public static void Zip(string SrcFile, string DstFile, int BufferSize)
         {
