@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Runtime.InteropServices; // DllImport
 
 namespace eBLU
@@ -11,23 +10,23 @@ namespace eBLU
         /// Each string getter returns a pointer to a UTF-16 string owned by the native library; it
         /// is copied into a managed string and never freed here.
         /// </summary>
-        [DllImport("ECSBIOSLock.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+        [DllImport("ECSBIOSLock.dll", CharSet = CharSet.Unicode)]
         static extern IntPtr getModelName();
-        [DllImport("ECSBIOSLock.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+        [DllImport("ECSBIOSLock.dll", CharSet = CharSet.Unicode)]
         static extern IntPtr getPCBVersion();
-        [DllImport("ECSBIOSLock.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+        [DllImport("ECSBIOSLock.dll", CharSet = CharSet.Unicode)]
         static extern IntPtr getReleaseDate();
-        [DllImport("ECSBIOSLock.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+        [DllImport("ECSBIOSLock.dll", CharSet = CharSet.Unicode)]
         static extern IntPtr getVGAVID();
-        [DllImport("ECSBIOSLock.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+        [DllImport("ECSBIOSLock.dll", CharSet = CharSet.Unicode)]
         static extern IntPtr getVGADID();
-        [DllImport("ECSBIOSLock.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+        [DllImport("ECSBIOSLock.dll", CharSet = CharSet.Unicode)]
         static extern bool isNVVGA();
-        [DllImport("ECSBIOSLock.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+        [DllImport("ECSBIOSLock.dll", CharSet = CharSet.Unicode)]
         static extern bool isATIVGA();
-        [DllImport("ECSBIOSLock.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+        [DllImport("ECSBIOSLock.dll", CharSet = CharSet.Unicode)]
         static extern bool isIntelVGA();
-        [DllImport("ECSBIOSLock.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+        [DllImport("ECSBIOSLock.dll", CharSet = CharSet.Unicode)]
         static extern bool isSupporteBLU();
 
         /// <summary>
@@ -52,8 +51,7 @@ namespace eBLU
             {
                 // A null pointer from the native side yields a null string rather than an
                 // exception.
-                string str = Marshal.PtrToStringUni(getModelName());
-                return str;
+                return Marshal.PtrToStringUni(getModelName());
             }
         }
 
@@ -61,8 +59,7 @@ namespace eBLU
         {
             get
             {
-                string str = Marshal.PtrToStringUni(getPCBVersion());
-                return str;
+                return Marshal.PtrToStringUni(getPCBVersion());
             }
         }
 
@@ -70,8 +67,7 @@ namespace eBLU
         {
             get
             {
-                string str = Marshal.PtrToStringUni(getReleaseDate());
-                return str;
+                return Marshal.PtrToStringUni(getReleaseDate());
             }
         }
 
@@ -79,8 +75,7 @@ namespace eBLU
         {
             get
             {
-                string str = Marshal.PtrToStringUni(getVGAVID());
-                return str;
+                return Marshal.PtrToStringUni(getVGAVID());
             }
         }
 
@@ -88,8 +83,7 @@ namespace eBLU
         {
             get
             {
-                string str = Marshal.PtrToStringUni(getVGADID());
-                return str;
+                return Marshal.PtrToStringUni(getVGADID());
             }
         }
 

@@ -7,13 +7,10 @@ namespace eBLU
     {
         public string getBIOSConfigFile(string wwwpath)
         {
-            byte[] pReadData = null;
-            
             WebClient htmlclient = new WebClient();
             htmlclient.Encoding = Encoding.UTF8;
 
-            pReadData = htmlclient.DownloadData(wwwpath + "//config.xml"); 
-            return System.Text.Encoding.UTF8.GetString(pReadData);                      
+            return Encoding.UTF8.GetString(htmlclient.DownloadData(wwwpath + "//config.xml"));
         }
     }
 }

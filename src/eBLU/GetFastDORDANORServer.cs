@@ -35,7 +35,6 @@ namespace eBLU
             {
                 Stopwatch swPingTime = new Stopwatch();
                 webclient = new WebClient();
-                swPingTime.Reset();
                 swPingTime.Start();
                 try
                 {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Resources;
 using System.Globalization;
-using System.Reflection;
 
 namespace eBLU
 {

@@ -16,18 +16,14 @@ namespace eBLU
 
         public static String GetSystemConfiguration()
         {
-            IntPtr pSys = System();
-            String sSys = Marshal.PtrToStringAnsi(pSys);                
-            return sSys;
+            return Marshal.PtrToStringAnsi(System());
         }
 
         public static String LibraryVersion
         {
             get
             {
-                IntPtr pVersion = Version();
-                String sVersion = Marshal.PtrToStringAnsi(pVersion);                
-                return sVersion;
+                return Marshal.PtrToStringAnsi(Version());
             }
         }
 

@@ -57,12 +57,10 @@ namespace eBLU
 
         public static String getOSMarketName()
         {
-            OperatingSystem os = Environment.OSVersion;
             string str_os = wmiGetOSVersion();
             string[] version = str_os.Split('.');
             string majorversion = version[0];
             string minorversion = version[1];
-            string buildnumber = version[2];
             string osmarketname = "";
 
             switch (Convert.ToInt32(majorversion))
