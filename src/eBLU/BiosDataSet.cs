@@ -11,7 +11,7 @@ namespace eBLU
         public struct BIOSINFO //ROM XML Schema
         {
             public string model { get; set; } //Model Name
-            public string pcbversion { get; set; } //PCBVericsion
+            public string pcbversion { get; set; } //PCB Version
             public string releasedate { get; set; } //ReleaseDate
             public string romname { get; set; } //ROM Name
             public string checksum { get; set; } //CheckSum Value
@@ -29,19 +29,19 @@ namespace eBLU
         /// Returns true when the whole file parsed, or when a parse error came after at least one
         /// record was loaded; false only when nothing was read.
         /// </summary>
-        public bool XmlReaderFile() //XML Create
+        public bool XmlReaderFile() //XML Read
         {
-            XmlReaderSettings set = new XmlReaderSettings();
+            XmlReaderSettings settings = new XmlReaderSettings();
             XmlReader reader = null;
             // Fragment conformance lets the file be read without requiring a single well-formed
             // document root.
-            set.ConformanceLevel = ConformanceLevel.Fragment;
-            set.IgnoreWhitespace = true;
-            set.IgnoreComments = true;
+            settings.ConformanceLevel = ConformanceLevel.Fragment;
+            settings.IgnoreWhitespace = true;
+            settings.IgnoreComments = true;
 
             try
             {
-                reader = XmlReader.Create(XmlPath, set);
+                reader = XmlReader.Create(XmlPath, settings);
 
                 while (reader.Read())
                 {
@@ -89,11 +89,11 @@ namespace eBLU
         /// </summary>
         void XmlWriterFile() //XML Write
         {
-            XmlWriterSettings set = new XmlWriterSettings();
-            set.Indent = true;
-            set.IndentChars = ("    ");
+            XmlWriterSettings settings = new XmlWriterSettings();
+            settings.Indent = true;
+            settings.IndentChars = "    ";
 
-            using (XmlWriter writer = XmlWriter.Create(XmlPath, set))
+            using (XmlWriter writer = XmlWriter.Create(XmlPath, settings))
             {
                 writer.WriteStartElement("ROM");
                 for (int i = 0; i < XmlFile.Count; i++)

@@ -74,7 +74,7 @@ namespace eBLU
         {
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.Indent = true;
-            settings.IndentChars = ("    ");
+            settings.IndentChars = "    ";
 
             using (XmlWriter writer = XmlWriter.Create(XmlPath, settings))
             {

@@ -167,7 +167,7 @@ namespace eBLU
         }
 
         /// <summary>
-        /// CPU brank string
+        /// CPU brand string
         /// </summary>
         public static String GetCpuBrandingString()
         {
